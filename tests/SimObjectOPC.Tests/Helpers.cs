@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using PlcStandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SimObjectOPC.Tests
+{
+    internal static class Reach
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Get<T>(this object owner, string field) => (T)owner.GetType().GetField(field, Any).GetValue(owner);
+
+        public static void Call(this object owner, string method, params object[] args)
+        {
+            try
+            {
+                owner.GetType().GetMethod(method, Any).Invoke(owner, args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        public static void Click(this Form1 form, string menuItem) => form.Get<ToolStripMenuItem>(menuItem).PerformClick();
+
+        /// <summary>
+        /// Runs the action; every window it opens is handed to onWindow (by default closed).
+        /// Returns the texts of those windows, the message of a MessageBox.
+        /// </summary>
+        public static List<string> Windows(Action action, Action<Form> onWindow = null)
+        {
+            List<string> texts = new List<string>();
+            HashSet<Form> known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible && known.Add(f)).ToList())
+                    {
+                        texts.Add(window.GetType().GetField("msgbox_text", Any)?.GetValue(window) as string ?? window.Text);
+                        (onWindow ?? (w => w.Close()))(window);
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return texts;
+        }
+    }
+
+    /// <summary>The stand-in PLC on a free port of this machine.</summary>
+    public sealed class Plc : IDisposable
+    {
+        public readonly PlcServer Server = new PlcServer(File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tags.txt")));
+        public readonly string Url;
+
+        public Plc()
+        {
+            Url = "opc.tcp://127.0.0.1:" + Server.Start(0);
+        }
+
+        public void Dispose() => Server.Stop();
+    }
+}
