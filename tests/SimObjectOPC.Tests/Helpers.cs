@@ -29,11 +29,14 @@ namespace SimObjectOPC.Tests
             }
         }
 
-        public static void Click(this Form1 form, string menuItem) => form.Get<ToolStripMenuItem>(menuItem).PerformClick();
+        public static void Menu(this Form1 form, string menuItem) => form.Get<ToolStripMenuItem>(menuItem).PerformClick();
+
+        /// <summary>Raises a mouse event (OnMouseDown, OnMouseUp, OnMouseClick) on the control.</summary>
+        public static void Mouse(this Control control, string onEvent) => control.Call(onEvent, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
 
         /// <summary>
-        /// Runs the action; every window it opens is handed to onWindow (by default closed).
-        /// Returns the texts of those windows, the message of a MessageBox.
+        /// Runs the action; every window it opens is handed to onWindow (by default closed), every
+        /// MessageBox closed. Returns the texts of those windows, the message of a MessageBox.
         /// </summary>
         public static List<string> Windows(Action action, Action<Form> onWindow = null)
         {
@@ -45,8 +48,12 @@ namespace SimObjectOPC.Tests
                 {
                     foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible && known.Add(f)).ToList())
                     {
-                        texts.Add(window.GetType().GetField("msgbox_text", Any)?.GetValue(window) as string ?? window.Text);
-                        (onWindow ?? (w => w.Close()))(window);
+                        string message = window.GetType().GetField("msgbox_text", Any)?.GetValue(window) as string;
+                        texts.Add(message ?? window.Text);
+                        if (message != null || onWindow == null)
+                            window.Close();
+                        else // posted, so that the timer goes on ticking for the windows that onWindow opens
+                            window.BeginInvoke(onWindow, window);
                     }
                 };
                 timer.Start();

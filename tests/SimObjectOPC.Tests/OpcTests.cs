@@ -1,0 +1,100 @@
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SimObjectOPC.Tests
+{
+    public class OpcTests
+    {
+        private static Form1 Settings(string url)
+        {
+            Form1 form = new Form1();
+            form.Menu("ms0Setting");
+            form.Get<TextBox>("tbOpcUAServer").Text = url;
+            return form;
+        }
+
+        [Fact]
+        public void ConnectTurnsGreenAndNoServerGivesMessage()
+        {
+            using (Plc plc = new Plc())
+            {
+                Form1 form = Settings(plc.Url);
+                Button connect = form.Get<Button>("btConnect");
+
+                Assert.Empty(Reach.Windows(() => connect.Mouse("OnMouseClick")));
+                Assert.Equal(System.Drawing.Color.Green, connect.BackColor);
+
+                form.Get<Button>("btDisconnect").Mouse("OnMouseClick");
+                Assert.NotEqual(System.Drawing.Color.Green, connect.BackColor);
+            }
+
+            TcpListener unused = new TcpListener(IPAddress.Loopback, 0);
+            unused.Start();
+            int port = ((IPEndPoint)unused.LocalEndpoint).Port;
+            unused.Stop();
+            Form1 offline = Settings("opc.tcp://127.0.0.1:" + port);
+            string message = Reach.Windows(() => offline.Get<Button>("btConnect").Mouse("OnMouseClick")).Single();
+            Assert.StartsWith("ОТСУТСТВУЕТ соединение!", message);
+        }
+
+        [Fact]
+        public void BrowserAssignsVariableOfTheTagsTypeOnly()
+        {
+            using (Plc plc = new Plc())
+            {
+                Form1 form = Settings(plc.Url);
+                Assert.NotEqual(System.IntPtr.Zero, form.Get<ListView>("lvTagIn").Handle);
+                form.Get<ListView>("lvTagIn").Items[0].Selected = true;
+                string[] plcVariables = null;
+
+                var texts = Reach.Windows(() => form.Call("cmsTagIn_tsiAddressAuto_Click", null, null), browser =>
+                {
+                    TreeView tree = browser.Get<TreeView>("tvMainTreeView");
+                    TreeNode objects = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Objects");
+                    tree.SelectedNode = objects;
+                    TreeNode plcFolder = objects.Nodes.Cast<TreeNode>().Single(n => n.Text == "PLC");
+                    tree.SelectedNode = plcFolder;
+                    plcVariables = plcFolder.Nodes.Cast<TreeNode>().Select(n => n.Text + " " + ((System.Collections.Generic.List<string>)n.Tag)[4]).ToArray();
+
+                    tree.SelectedNode = plcFolder.Nodes.Cast<TreeNode>().Single(n => n.Text == "IW0");
+                    browser.Call("SetTag_Click", null, null);
+                    tree.SelectedNode = plcFolder.Nodes.Cast<TreeNode>().Single(n => n.Text == "I0_3");
+                    browser.Call("SetTag_Click", null, null);
+                });
+
+                Assert.Equal(new[] { "Просмотр сервера OPC", "Выбранная переменная не соответствует по ТИПУ, нужен Boolean" }, texts);
+                Assert.Contains("I0_0 Boolean", plcVariables);
+                Assert.Contains("QW3 Int16", plcVariables);
+                Assert.Equal("ns=2;s=I0_3", form.Work1InAddress[0]);
+                Assert.Equal("ns=2;s=I0_3", form.Get<ListView>("lvTagIn").Items[0].SubItems[2].Text);
+            }
+        }
+
+        [Fact]
+        public void OnLineButtonWritesInputAndLampFollowsOutput()
+        {
+            using (Plc plc = new Plc())
+            {
+                Form1 form = new Form1 { ServerUrl = plc.Url };
+                form.Work1InAddress = new[] { "ns=2;s=I0_0", "ns=2;s=I0_1", "ns=2;s=I0_2" };
+                form.Work1OutAddress = new[] { "ns=2;s=Q0_0" };
+                form.Menu("ms41");
+
+                Assert.Empty(Reach.Windows(() =>
+                {
+                    form.Menu("ms1OnLine");
+                    Assert.Equal(true, plc.Server.Get("I0_1"));
+                    form.Get<Work1>("Work1").Button.Mouse("OnMouseDown");
+                    Assert.Equal(true, plc.Server.Get("I0_0"));
+
+                    plc.Server.Set("Q0_0", "True");
+                    form.Call("timerReadPLC_Tick", null, null);
+                    Assert.Equal(true, form.Work1OutValue[0]);
+                }));
+            }
+        }
+    }
+}
