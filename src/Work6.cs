@@ -454,7 +454,7 @@ namespace SimObjectOPC
             }
 
             // turn on baggage limit switch extend - I05
-            if (PorshenUpY <= LSPorshenUpExtPlus && (bool)MainForm.Work6OutValue[0] && !(bool)MainForm.Work6OutValue[1] && !(bool)MainForm.Work6InValue[5])
+            if (PorshenUpY <= LSPorshenUpExtPlus && (bool)MainForm.Work6OutValue[0] && !(bool)MainForm.Work6OutValue[1] && Detal.Visible && PorshenUpY == DetalY + Detal.Size.Height && !(bool)MainForm.Work6InValue[5])
             {
                 MainForm.Work6InValue[5] = true; TagMove = true;
             }
@@ -554,7 +554,7 @@ namespace SimObjectOPC
                 // The pusher's front end would hit the side of baggage that is only partly raised,
                 // where the baggage top is within the pusher height below the pusher top. This
                 // counts as breakage.
-                if (Detal.Visible && (Detal.Location.Y - PorshenPush.Location.Y < PorshenPush.Size.Height && PorshenPush.Location.Y > Detal.Location.Y))
+                if (Detal.Visible && (Detal.Location.Y - PorshenPush.Location.Y < PorshenPush.Size.Height && Detal.Location.Y > PorshenPush.Location.Y))
                 {
                     ModelBroke.Visible = true;
                     return false;

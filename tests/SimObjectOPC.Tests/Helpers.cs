@@ -75,5 +75,33 @@ namespace SimObjectOPC.Tests
         }
 
         public void Dispose() => Server.Stop();
+
+        /// <summary>
+        /// A new main window with exercise N drawn and online, its addresses assigned to the
+        /// stand-in's variables in order: Boolean inputs I0_0, I0_1, …, Int16 inputs IW0, …;
+        /// outputs likewise Q0_0, …, QW0, ….
+        /// </summary>
+        public Form1 Online(int work)
+        {
+            Form1 form = new Form1 { ServerUrl = Url };
+            foreach (string side in new[] { "In", "Out" })
+            {
+                int bits = 0, words = 0;
+                string prefix = side == "In" ? "ns=2;s=I" : "ns=2;s=Q";
+                string[] addresses = form.Get<string[]>("Work" + work + side + "Type")
+                    .Select(type => type == "Boolean" ? prefix + (bits / 8) + "_" + (bits++ % 8) : prefix + "W" + words++).ToArray();
+                form.GetType().GetField("Work" + work + side + "Address").SetValue(form, addresses);
+            }
+            form.Menu("ms4" + work);
+            form.Menu("ms1OnLine");
+            return form;
+        }
+
+        /// <summary>The stand-in's value at an address such as ns=2;s=I0_0.</summary>
+        public object this[string address]
+        {
+            get => Server.Get(address.Substring("ns=2;s=".Length));
+            set => Server.Set(address.Substring("ns=2;s=".Length), Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+        }
     }
 }
