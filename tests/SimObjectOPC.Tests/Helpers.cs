@@ -41,7 +41,7 @@ namespace SimObjectOPC.Tests
         public static List<string> Windows(Action action, Action<Form> onWindow = null)
         {
             List<string> texts = new List<string>();
-            HashSet<Form> known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            HashSet<Form> known = new HashSet<Form>(Application.OpenForms.Cast<Form>()) { Program.f1 };
             using (Timer timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>

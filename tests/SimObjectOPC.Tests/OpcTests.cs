@@ -96,5 +96,24 @@ namespace SimObjectOPC.Tests
                 }));
             }
         }
+
+        [Fact]
+        public void AsyncReadReachesTheExercise()
+        {
+            using (Plc plc = new Plc())
+                Assert.Empty(Reach.Windows(() =>
+                {
+                    Form1 form = plc.Online(1);
+                    form.AsynReadData = true;
+                    plc[form.Work1OutAddress[0]] = true;
+                    form.Call("timerReadPLC_Tick", null, null);
+                    for (int i = 0; i < 100 && !(bool)form.Work1OutValue[0]; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    Assert.Equal(true, form.Work1OutValue[0]);
+                }));
+        }
     }
 }
