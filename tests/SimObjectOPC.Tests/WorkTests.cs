@@ -14,7 +14,7 @@ namespace SimObjectOPC.Tests
         }
 
         [Fact]
-        public void OffLineStopsAndUnassignedOutputGoesOffline()
+        public void OffLineStopsAndUnassignedAddressGoesOffline()
         {
             using (Plc plc = new Plc())
             {
@@ -29,6 +29,11 @@ namespace SimObjectOPC.Tests
                 form.Menu("ms1OnLine");
                 string message = Reach.Windows(() => form.Call("timerReadPLC_Tick", null, null)).Single();
                 Assert.StartsWith("Не смогли считать переменную", message);
+                Assert.False(form.timerMoveMechanism.Enabled);
+
+                form.Work1InAddress[0] = "";
+                message = Reach.Windows(() => form.Menu("ms1OnLine")).Single();
+                Assert.StartsWith("Не смогли записать переменную", message);
                 Assert.False(form.timerMoveMechanism.Enabled);
             }
         }
