@@ -77,24 +77,17 @@ namespace SimObjectOPC.Tests
         public void OnLineButtonWritesInputAndLampFollowsOutput()
         {
             using (Plc plc = new Plc())
-            {
-                Form1 form = new Form1 { ServerUrl = plc.Url };
-                form.Work1InAddress = new[] { "ns=2;s=I0_0", "ns=2;s=I0_1", "ns=2;s=I0_2" };
-                form.Work1OutAddress = new[] { "ns=2;s=Q0_0" };
-                form.Menu("ms41");
-
                 Assert.Empty(Reach.Windows(() =>
                 {
-                    form.Menu("ms1OnLine");
-                    Assert.Equal(true, plc.Server.Get("I0_1"));
+                    Form1 form = plc.Online(1);
+                    Assert.Equal(true, plc[form.Work1InAddress[1]]);
                     form.Get<Work1>("Work1").Button.Mouse("OnMouseDown");
-                    Assert.Equal(true, plc.Server.Get("I0_0"));
+                    Assert.Equal(true, plc[form.Work1InAddress[0]]);
 
-                    plc.Server.Set("Q0_0", "True");
+                    plc[form.Work1OutAddress[0]] = true;
                     form.Call("timerReadPLC_Tick", null, null);
                     Assert.Equal(true, form.Work1OutValue[0]);
                 }));
-            }
         }
 
         [Fact]
