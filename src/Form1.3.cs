@@ -253,8 +253,11 @@ namespace SimObjectOPC
                 if (lvitem != null && lvitem.Bounds.Contains(e.Location))
                 {
                     // Blanks the second menu item before showing it, so no text is carried over
-                    // from the previously edited row.
+                    // from the previously edited row. Its handler is off meanwhile, so blanking
+                    // does not clear the address of the row just clicked.
+                    cmsTagIn_tsiAddressManual.TextChanged -= new EventHandler(cmsTagIn_tsiAddressManual_TextChanged);
                     cmsTagIn.Items[1].Text = "";
+                    cmsTagIn_tsiAddressManual.TextChanged += new EventHandler(cmsTagIn_tsiAddressManual_TextChanged);
                     cmsTagIn.Show(Cursor.Position);
                 }
             }
@@ -267,7 +270,9 @@ namespace SimObjectOPC
                 ListViewItem lvitem = lvTagOut.FocusedItem;
                 if (lvitem != null && lvitem.Bounds.Contains(e.Location))
                 {
+                    cmsTagOut_tsiAddressManual.TextChanged -= new EventHandler(cmsTagOut_tsiAddressManual_TextChanged);
                     cmsTagOut.Items[1].Text = "";
+                    cmsTagOut_tsiAddressManual.TextChanged += new EventHandler(cmsTagOut_tsiAddressManual_TextChanged);
                     cmsTagOut.Show(Cursor.Position);
                 }
             }

@@ -117,8 +117,15 @@ namespace SimObjectOPC.Tests
             foreach (string side in new[] { "In", "Out" })
             {
                 string[] addresses = form.Get<string[]>("Work1" + side + "Address");
-                Selected(form, "lvTag" + side, 0);
+                ListView view = Selected(form, "lvTag" + side, 0);
                 form.Get<ToolStripTextBox>("cmsTag" + side + "_tsiAddressManual").Text = "ns=2;s=" + side;
+                Assert.Equal("ns=2;s=" + side, addresses[0]);
+
+                // right-click on the row again, to copy its address: the menu opens with a blank text box
+                view.FocusedItem = view.Items[0];
+                view.Call("OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, view.Items[0].Bounds.X + 1, view.Items[0].Bounds.Y + 1, 0));
+                form.Get<ContextMenuStrip>("cmsTag" + side).Close();
+                Assert.Equal("", form.Get<ToolStripTextBox>("cmsTag" + side + "_tsiAddressManual").Text);
                 form.Get<ToolStripMenuItem>("cmsTag" + side + "_tsiAddressInBuff").PerformClick();
                 Assert.Equal("ns=2;s=" + side, Clipboard.GetText());
 
