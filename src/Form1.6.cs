@@ -716,13 +716,18 @@ namespace SimObjectOPC
                         // appended to it, so at the next word end both words are added to the new
                         // line together.
                         Subline = SublineTemp + " ";
+                        // An explicit '|' after the carried word ends the carried word's line too.
+                        if (TaskWork[i] == '|')
+                        {
+                            TaskRead += Subline + "\r\n";
+                            Subline = "";
+                        }
                     }
                     else
                     {
                         if ((i == TaskWork.Length - 1))
                             TaskRead = TaskRead + " " + Subline;
-                        // An explicit '|' ends the line only when the last word fit. This branch
-                        // adds the break after the word and its space.
+                        // An explicit '|' ends the line after the last word and its space.
                         if (TaskWork[i] == '|')
                             TaskRead += "\r\n";
                     }

@@ -55,7 +55,7 @@ namespace PlcStandIn
                         new Thread(() => Serve(client)) { IsBackground = true }.Start();
                     }
                 }
-                catch (SocketException) { }
+                catch (Exception ex) when (ex is SocketException || ex is InvalidOperationException) { } // stopped
             }) { IsBackground = true }.Start();
             return ((IPEndPoint)listener.LocalEndpoint).Port;
         }

@@ -143,18 +143,18 @@ namespace SimObjectOPC.Tests
         public void TaskShowsTheExercisesTextOnceWrappedWithPin()
         {
             Form1 form = new Form1();
-            form.Menu("ms43");
+            form.Menu("ms41");
             form.Menu("ms4Task");
             form.Menu("ms4Task");
 
             Form task = Application.OpenForms.Cast<Form>().Single(f => f.Name == "Task");
             try
             {
-                Assert.Equal("Задание для работы №3", task.Text);
+                Assert.Equal("Задание для работы №1", task.Text);
                 Label text = task.Controls.OfType<Label>().Single();
                 string[] lines = text.Text.Split(new[] { "\r\n" }, StringSplitOptions.None);
-                Assert.True(lines.Length > 10);
                 Assert.StartsWith("     Постановка задачи", lines[0]);
+                Assert.Contains(lines, line => line.StartsWith("2) Режим с запоминанием")); // after a '|'
                 Assert.All(lines, line => Assert.True(TextRenderer.MeasureText(line, text.Font).Width < task.Width - 30, line));
 
                 task.Controls.OfType<Button>().Single().Mouse("OnMouseClick");
