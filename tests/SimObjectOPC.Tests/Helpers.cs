@@ -63,10 +63,38 @@ namespace SimObjectOPC.Tests
         }
     }
 
+    /// <summary>
+    /// Tests that open the settings screen. Its context menus are disposed after each test: under
+    /// Mono the finalizer of a ToolStripTextBox left to the collector can end the test run.
+    /// </summary>
+    public abstract class SettingsTests : IDisposable
+    {
+        private readonly List<Form1> settings = new List<Form1>();
+
+        protected Form1 Settings(string url = null)
+        {
+            Form1 form = new Form1();
+            form.Menu("ms0Setting");
+            if (url != null)
+                form.Get<TextBox>("tbOpcUAServer").Text = url;
+            settings.Add(form);
+            return form;
+        }
+
+        public void Dispose()
+        {
+            foreach (Form1 form in settings)
+            {
+                form.Get<ContextMenuStrip>("cmsTagIn").Dispose();
+                form.Get<ContextMenuStrip>("cmsTagOut").Dispose();
+            }
+        }
+    }
+
     /// <summary>The stand-in PLC on a free port of this machine.</summary>
     public sealed class Plc : IDisposable
     {
-        public readonly PlcServer Server = new PlcServer(File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tags.txt")));
+        public readonly PlcServer Server = new PlcServer(File.ReadAllLines(Path.Combine(Path.GetDirectoryName(typeof(PlcServer).Assembly.Location), "tags.txt")));
         public readonly string Url;
 
         public Plc()

@@ -7,16 +7,9 @@ using Xunit;
 
 namespace SimObjectOPC.Tests
 {
-    public class MainWindowTests
+    public class MainWindowTests : SettingsTests
     {
         private const string RegistryKeyName = @"Software\SimulationObjectPLC-OpcUA";
-
-        private static Form1 Settings()
-        {
-            Form1 form = new Form1();
-            form.Menu("ms0Setting");
-            return form;
-        }
 
         private static ListView Selected(Form1 form, string list, int row)
         {

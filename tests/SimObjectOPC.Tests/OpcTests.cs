@@ -6,16 +6,8 @@ using Xunit;
 
 namespace SimObjectOPC.Tests
 {
-    public class OpcTests
+    public class OpcTests : SettingsTests
     {
-        private static Form1 Settings(string url)
-        {
-            Form1 form = new Form1();
-            form.Menu("ms0Setting");
-            form.Get<TextBox>("tbOpcUAServer").Text = url;
-            return form;
-        }
-
         [Fact]
         public void ConnectTurnsGreenAndNoServerGivesMessage()
         {
