@@ -8,7 +8,7 @@ namespace Opc.Ua
 {
     public enum BuiltInType { Null, Boolean, Int16, Int32, Float }
 
-    public enum NodeClass { Unspecified, Object, Variable }
+    public enum NodeClass { Object, Variable }
 
     public class NodeId
     {
