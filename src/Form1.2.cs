@@ -468,7 +468,10 @@ namespace SimObjectOPC
                 MyClient.ConnectServer(ServerUrl);
                 if (MyClient.Connected) btConnect.BackColor = Color.Green;
                 else
+                {
+                    btConnect.BackColor = Color.Silver;
                     MessageBox.Show("ОТСУТСТВУЕТ соединение! Проверьте URL(Opc UA Server:) сервера, включая порт, а так же физически сеть");
+                }
             }
             catch (Exception ucnEx)
             {

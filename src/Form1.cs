@@ -353,6 +353,7 @@ namespace SimObjectOPC
         #endregion
         private void DelElemForm()//Чистим форму
         {
+            Work3?.RemoveKeyHandlers();
             // A new list is made on every call, so controls from an earlier clearing are not
             // removed twice.
             LControl = new List<Control>();

@@ -141,6 +141,14 @@ namespace SimObjectOPC
             if ("D2" == e.KeyCode.ToString() || "NumPad2" == e.KeyCode.ToString()) { if ((bool)MainForm.Work3InValue[1]) { MainForm.Work3InValue[1] = false; FormationInput(false, true, false, false); } }
         }
 
+        // Every opening attaches its own handlers to the main window. Clearing the screen takes
+        // them off, so only the exercise on screen answers keys 1 and 2.
+        public void RemoveKeyHandlers()
+        {
+            MainForm.KeyDown -= new KeyEventHandler(Form1_KeyDown);
+            MainForm.KeyUp -= new KeyEventHandler(Form1_KeyUp);
+        }
+
         private void btSpeedPlus_MouseClick(object sender, MouseEventArgs e)
         {
             // The interval drops by 50 ms per click, but only while it is at least 70 ms. For

@@ -11,6 +11,10 @@ namespace SimObjectOPC.Tests
         [Fact]
         public void ConnectTurnsGreenAndNoServerGivesMessage()
         {
+            TcpListener unused = new TcpListener(IPAddress.Loopback, 0);
+            unused.Start();
+            int port = ((IPEndPoint)unused.LocalEndpoint).Port;
+            unused.Stop();
             using (Plc plc = new Plc())
             {
                 Form1 form = Settings(plc.Url);
@@ -18,18 +22,15 @@ namespace SimObjectOPC.Tests
 
                 Assert.Empty(Reach.Windows(() => connect.Mouse("OnMouseClick")));
                 Assert.Equal(System.Drawing.Color.Green, connect.BackColor);
-
                 form.Get<Button>("btDisconnect").Mouse("OnMouseClick");
                 Assert.NotEqual(System.Drawing.Color.Green, connect.BackColor);
-            }
 
-            TcpListener unused = new TcpListener(IPAddress.Loopback, 0);
-            unused.Start();
-            int port = ((IPEndPoint)unused.LocalEndpoint).Port;
-            unused.Stop();
-            Form1 offline = Settings("opc.tcp://127.0.0.1:" + port);
-            string message = Reach.Windows(() => offline.Get<Button>("btConnect").Mouse("OnMouseClick")).Single();
-            Assert.StartsWith("ОТСУТСТВУЕТ соединение!", message);
+                Assert.Empty(Reach.Windows(() => connect.Mouse("OnMouseClick")));
+                form.Get<TextBox>("tbOpcUAServer").Text = "opc.tcp://127.0.0.1:" + port;
+                string message = Reach.Windows(() => connect.Mouse("OnMouseClick")).Single();
+                Assert.StartsWith("ОТСУТСТВУЕТ соединение!", message);
+                Assert.NotEqual(System.Drawing.Color.Green, connect.BackColor);
+            }
         }
 
         [Fact]

@@ -63,8 +63,11 @@ namespace SimObjectOPC.Tests
                 Assert.Empty(Reach.Windows(() =>
                 {
                     Form1 form = plc.Online(3);
+                    form.Menu("ms6Reset"); // a second opening: only the exercise on screen answers the keys
+                    form.Menu("ms1OnLine");
                     form.Call("OnKeyDown", new KeyEventArgs(Keys.D2));
                     Assert.Equal(true, plc[form.Work3InAddress[1]]);
+                    Assert.Equal(System.Drawing.Color.Green, form.Get<Work3>("Work3").Button2.BackColor);
 
                     plc[form.Work3OutAddress[0]] = true;
                     Ticks(form, 1, "timerReadPLC_Tick");
