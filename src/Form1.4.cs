@@ -252,7 +252,7 @@ namespace SimObjectOPC
                             Work1InAddressLoacl = Work13OutAddress;
                             break;
                         default:
-                            Work1InAddressLoacl = Work1InAddress;
+                            Work1InAddressLoacl = Work1OutAddress;
                             break;
                     }
                     // The cell is updated only after the array write succeeds inside the switch.

@@ -699,6 +699,7 @@ namespace SimObjectOPC
                     // TextRenderer measures the way Windows Forms draws label text, so the width
                     // matches the label on screen.
                     int pixelWidth = TextRenderer.MeasureText(TaskRead, font).Width;
+                    font.Dispose();
                     // Leaves 30 px of the form width for the label's 10 px left offset and the
                     // window edge. With the default width of 720 the limit is 690 px.
                     int flagPixelWidth = Task.Width - 30;

@@ -53,6 +53,7 @@ namespace SimObjectOPC
             lab5.MouseClick += new MouseEventHandler(linkDzen_MouseClick);
             lab6.MouseClick += new MouseEventHandler(linkGitHub_MouseClick);
             HelpOld.ShowDialog();
+            HelpOld.Dispose();
         }
 
         private void LinkYouTube_MouseClick(object sender, MouseEventArgs e)
@@ -506,7 +507,7 @@ namespace SimObjectOPC
             try
             {
                 string Para = "SimulationObjectPLC-OpcUA " + "\"" + Application.StartupPath + "\"" + " ";// Путь для запуска основной программы после обновления
-                Para += Environment.ExpandEnvironmentVariables("%APPDATA%\\SimulationObjectPLC-OpcUA\\SimulationObjectPLC-OpcUA.exe") + " ";// Путь, где располагается основной exe
+                Para += "\"" + Environment.ExpandEnvironmentVariables("%APPDATA%\\SimulationObjectPLC-OpcUA\\SimulationObjectPLC-OpcUA.exe") + "\"" + " ";// Путь, где располагается основной exe
                 // Занесение в реестр новой версии данных версии и ссылка для удаления
                 Para += strReadme + " ";// Версия, котора будет занесена в реестр (если установка выполнится успешно)
                 Para += "Software\\SimulationObjectPLC-OpcUA ";// Путь к папке в реестре Windows

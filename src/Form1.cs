@@ -323,15 +323,15 @@ namespace SimObjectOPC
             timerMoveMechanism.Interval = IntervalMoveMehan;
             try
             {
-                // Any running UpdateOnFly_OPC_UA process is killed before its file is deleted,
-                // because Windows keeps a running executable's file locked and the delete would
-                // fail.
+                // Any running UpdateOnFly_OPC_UA process is killed, and its exit awaited, before
+                // its file is deleted, because Windows keeps a running executable's file locked
+                // and the delete would fail.
                 Process[] LProcess = Process.GetProcesses();
                 foreach (Process process in LProcess)
                 {
                     // This matches the process name without the ".exe" extension. Every matching
                     // instance is killed, not only the first one.
-                    if (process.ProcessName == "UpdateOnFly_OPC_UA") process.Kill();
+                    if (process.ProcessName == "UpdateOnFly_OPC_UA") { process.Kill(); process.WaitForExit(); }
                 }
                 // The path holds a literal %APPDATA%, so it must be expanded both for the
                 // existence check and for the delete. Without expansion the file would never be

@@ -177,7 +177,7 @@ namespace SimObjectOPC
                     // On the first tick past the limit, the user's chosen interval is saved and
                     // the timer is forced to 200 ms. This makes the crush play at a fixed pace.
                     // The flag keeps later ticks from overwriting the saved interval with 200.
-                    if (intSaveTimerReadDataInMomentBroken != MainForm.IntervalMoveMehan && !boolSaveTimerReadDataInMomentBroken)
+                    if (!boolSaveTimerReadDataInMomentBroken)
                     {
                         boolSaveTimerReadDataInMomentBroken = true;
                         intSaveTimerReadDataInMomentBroken = MainForm.IntervalMoveMehan;

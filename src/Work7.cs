@@ -969,6 +969,7 @@ namespace SimObjectOPC
                         Detal[0].Location.Y == 242))
                     {
                         MainForm.Controls.Remove(Detal[0]);
+                        Detal[0].Dispose();
                         for(int i = 0;i<NumberDetal-1; i++)
                         {
                             Detal[i] = Detal[i + 1];
@@ -1045,13 +1046,14 @@ namespace SimObjectOPC
                 DetalAnaliz.Location = new Point(DetalAnaliz.Location.X + 1, DetalAnaliz.Location.Y);
                 // The chute sensor window is X 211 to 223 (past 194+16 and below 194+16+14). The
                 // input is sent only when its state changes, so the PLC is not flooded with writes
-                // on every tick.
+                // on every tick. Only the part leaving the window (at X 224) clears it, so another
+                // part on the chute does not clear it while one is in the window.
                 if ((DetalAnaliz.Location.X > 220 - 26 + 16) && (DetalAnaliz.Location.X < 220 - 26 + 16 + 14) && !(bool)MainForm.Work7InValue[11])
                 {
                     MainForm.Work7InValue[11] = true;
                     FormationInput(false, false, false, false, false, false, false, false, false, false, false, true, false);
                 }
-                if (((DetalAnaliz.Location.X <= 220 - 26 + 16) || (DetalAnaliz.Location.X >= 220 - 26 + 16 + 14)) && (bool)MainForm.Work7InValue[11])
+                if ((DetalAnaliz.Location.X == 220 - 26 + 16 + 14) && (bool)MainForm.Work7InValue[11])
                 {
                     MainForm.Work7InValue[11] = false;
                     FormationInput(false, false, false, false, false, false, false, false, false, false, false, true, false);
@@ -1074,7 +1076,7 @@ namespace SimObjectOPC
                     MainForm.Work7InValue[10] = true;
                     FormationInput(false, false, false, false, false, false, false, false, false, false, true, false, false);
                 }
-                if (((DetalAnaliz.Location.X <= 220 - 26 + 16) || (DetalAnaliz.Location.X >= 220 - 26 + 16 + 14)) && (bool)MainForm.Work7InValue[10])
+                if ((DetalAnaliz.Location.X == 220 - 26 + 16 + 14) && (bool)MainForm.Work7InValue[10])
                 {
                     MainForm.Work7InValue[10] = false;
                     FormationInput(false, false, false, false, false, false, false, false, false, false, true, false, false);
@@ -1097,7 +1099,7 @@ namespace SimObjectOPC
                     MainForm.Work7InValue[9] = true;
                     FormationInput(false, false, false, false, false, false, false, false, false, true, false, false, false);
                 }
-                if (((DetalAnaliz.Location.X <= 220 - 26 + 16) || (DetalAnaliz.Location.X >= 220 - 26 + 16 + 14)) && (bool)MainForm.Work7InValue[9])
+                if ((DetalAnaliz.Location.X == 220 - 26 + 16 + 14) && (bool)MainForm.Work7InValue[9])
                 {
                     MainForm.Work7InValue[9] = false;
                     FormationInput(false, false, false, false, false, false, false, false, false, true, false, false, false);

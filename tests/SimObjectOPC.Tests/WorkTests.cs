@@ -173,6 +173,14 @@ namespace SimObjectOPC.Tests
                     Ticks(form, 70);
                     Assert.Equal(false, plc[form.Work7InAddress[1]]);
                     Assert.Equal(true, plc[form.Work7InAddress[0]]);
+
+                    // a part in chute 3's sensor window and one behind it: the sensor stays on
+                    work.btSwDetal.Mouse("OnMouseClick");
+                    work.Detal[0].Location = new System.Drawing.Point(215, 442);
+                    work.btSwDetal.Mouse("OnMouseClick");
+                    work.Detal[1].Location = new System.Drawing.Point(194, 442);
+                    Ticks(form, 1);
+                    Assert.Equal(true, plc[form.Work7InAddress[11]]);
                 }));
         }
     }
