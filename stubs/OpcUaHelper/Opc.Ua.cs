@@ -1,6 +1,6 @@
 // Stand-in for the Opc.Ua types of the OPC UA client library that no registry serves (see
 // README.md): only the members that src/ uses, carried over the line protocol of
-// stubs/PlcStandIn. Opc.Ua.Client and Opc.Ua.Configuration are named by src/Form1.6.cs only.
+// stubs/PlcStandIn. Opc.Ua.Client and Opc.Ua.Configuration are named by src/Form1.Task.cs only.
 using System;
 using System.Globalization;
 
