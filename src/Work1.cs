@@ -39,20 +39,20 @@ namespace SimObjectOPC
             MainForm.NumberCurrentWork = 1;
             MainForm.Size = new Size(720, 569);
 
-            bool isInAddressEmpty = false;
-            bool isOutAddressEmpty = false;
+            bool isInAddressFilled = false;
+            bool isOutAddressFilled = false;
 
             // The flag is set only when the loop reaches the last address without meeting an empty
-            // one. So it means "every input address is filled", despite its name, and it stays
-            // false for a zero-length array.
-            for (int iCounter = 0; iCounter < MainForm.Work1InAddress.Length; iCounter++) if (MainForm.Work1InAddress[iCounter].Length <= 0) break; else if (iCounter == MainForm.Work1InAddress.Length - 1) isInAddressEmpty = true;
-            for (int iCounter = 0; iCounter < MainForm.Work1OutAddress.Length; iCounter++) if (MainForm.Work1OutAddress[iCounter].Length <= 0) break; else if (iCounter == MainForm.Work1OutAddress.Length - 1) isOutAddressEmpty = true;
+            // one, so it means "every input address is filled", and it stays false for a
+            // zero-length array.
+            for (int iCounter = 0; iCounter < MainForm.Work1InAddress.Length; iCounter++) if (MainForm.Work1InAddress[iCounter].Length <= 0) break; else if (iCounter == MainForm.Work1InAddress.Length - 1) isInAddressFilled = true;
+            for (int iCounter = 0; iCounter < MainForm.Work1OutAddress.Length; iCounter++) if (MainForm.Work1OutAddress[iCounter].Length <= 0) break; else if (iCounter == MainForm.Work1OutAddress.Length - 1) isOutAddressFilled = true;
 
             lName = new Label() { Text = "Работа №1. Управление лампой.", Location = new Point(180, 56), Font = new Font("Times New Roman", 15.75F, (FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(204))), AutoSize = true };
 
             // The title turns green only when every input and output address is configured, and
             // red otherwise.
-            if (isInAddressEmpty & isOutAddressEmpty)
+            if (isInAddressFilled & isOutAddressFilled)
                 lName.ForeColor = Color.DarkGreen;
             else
                 lName.ForeColor = Color.DarkRed;

@@ -15,7 +15,7 @@ namespace SimObjectOPC
     /// </summary>
     internal class Work2 
     {
-        public Label lName; // имя работы // Воркер-2
+        public Label lName; // имя работы
 
         public PictureBox LSRetractCylindr; //Концевик втягивания цилиндра
         public Label lAdrLSRetract;
@@ -58,18 +58,18 @@ namespace SimObjectOPC
             MainForm.NumberCurrentWork = 2;
             MainForm.Size = new Size(720, 569);
 
-            bool isInAddressEmpty = false;
-            bool isOutAddressEmpty = false;
+            bool isInAddressFilled = false;
+            bool isOutAddressFilled = false;
 
             // The flag is set only when every input address is non-empty; it stays false for a
             // zero-length array.
-            for (int iCounter = 0; iCounter < MainForm.Work2InAddress.Length; iCounter++) if (MainForm.Work2InAddress[iCounter].Length <= 0) break; else if (iCounter == MainForm.Work2InAddress.Length - 1) isInAddressEmpty = true;
-            for (int iCounter = 0; iCounter < MainForm.Work2OutAddress.Length; iCounter++) if (MainForm.Work2OutAddress[iCounter].Length <= 0) break; else if (iCounter == MainForm.Work2OutAddress.Length - 1) isOutAddressEmpty = true;
+            for (int iCounter = 0; iCounter < MainForm.Work2InAddress.Length; iCounter++) if (MainForm.Work2InAddress[iCounter].Length <= 0) break; else if (iCounter == MainForm.Work2InAddress.Length - 1) isInAddressFilled = true;
+            for (int iCounter = 0; iCounter < MainForm.Work2OutAddress.Length; iCounter++) if (MainForm.Work2OutAddress[iCounter].Length <= 0) break; else if (iCounter == MainForm.Work2OutAddress.Length - 1) isOutAddressFilled = true;
 
             //Имя работы
             lName = new Label() { Text = "Работа №2. Управление цилиндром.", Location = new Point(170, 56), Font = new Font("Times New Roman", 15.75F, (FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(204))), AutoSize = true };
 
-            if (isInAddressEmpty & isOutAddressEmpty)
+            if (isInAddressFilled & isOutAddressFilled)
                 lName.ForeColor = Color.DarkGreen;
             else
                 lName.ForeColor = Color.DarkRed;

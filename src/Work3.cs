@@ -48,18 +48,18 @@ namespace SimObjectOPC
             CounterDelayBrokenModel = 0;
 
             MainForm.Size = new Size(720, 569);
-            bool q = false;
-            bool v = false;
-            // q ends true only if every input address is non-empty. A blank entry breaks the loop
-            // before the last index is reached. v does the same for the outputs. The title turns
-            // green only when both are true.
+            bool isInAddressFilled = false;
+            bool isOutAddressFilled = false;
+            // isInAddressFilled ends true only if every input address is non-empty. A blank entry
+            // breaks the loop before the last index is reached. isOutAddressFilled does the same
+            // for the outputs. The title turns green only when both are true.
             for (int i = 0; i < MainForm.Work3InAddress.Length; i++)
-            { if (MainForm.Work3InAddress[i].Length <= 0) break; if (i == MainForm.Work3InAddress.Length - 1) q = true; }
+            { if (MainForm.Work3InAddress[i].Length <= 0) break; if (i == MainForm.Work3InAddress.Length - 1) isInAddressFilled = true; }
             for (int i = 0; i < MainForm.Work3OutAddress.Length; i++)
-            { if (MainForm.Work3OutAddress[i].Length <= 0) break; if (i == MainForm.Work3OutAddress.Length - 1) v = true; }
+            { if (MainForm.Work3OutAddress[i].Length <= 0) break; if (i == MainForm.Work3OutAddress.Length - 1) isOutAddressFilled = true; }
 
             lName = new Label() { Text = "Работа №3. Управление процессом с помощью двух рук.", Location = new Point(90, 50), Font = new Font("Times New Roman", 15.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)204), TextAlign = ContentAlignment.MiddleCenter, AutoSize = true };
-            { if (q & v)  lName.ForeColor = Color.DarkGreen;
+            { if (isInAddressFilled & isOutAddressFilled)  lName.ForeColor = Color.DarkGreen;
                 else lName.ForeColor = Color.DarkRed; }
             LSRetractCylindr = new PictureBox() { Image = SimObjectOPC.Properties.Resources.LS_On, Location = new Point(170, 100), Size = new Size(33, 61), SizeMode = PictureBoxSizeMode.Normal };
             lAdrLSRetract = new Label() { Text = "I 0.2", Location = new Point(204, 100), Font = new Font("Times New Roman", 10.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)204), AutoSize = true };

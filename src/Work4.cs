@@ -69,15 +69,15 @@ namespace SimObjectOPC
             // Each flag becomes true only when every address in its array is non-empty. The loop
             // breaks at the first empty entry, and an empty array leaves its flag false. The title
             // colour is the only thing these flags set.
-            bool toCondition1 = false;
-            bool toCondition2 = false;
+            bool isInAddressFilled = false;
+            bool isOutAddressFilled = false;
             for (int i = 0; i < MainForm.Work4InAddress.Length; i++)
             {
                 if (MainForm.Work4InAddress[i].Length <= 0)
                 {
                     break;
                 }
-                if (i == MainForm.Work4InAddress.Length - 1) toCondition1 = true;
+                if (i == MainForm.Work4InAddress.Length - 1) isInAddressFilled = true;
             }
             for (int i = 0; i < MainForm.Work4OutAddress.Length; i++)
             {
@@ -85,7 +85,7 @@ namespace SimObjectOPC
                 {
                     break;
                 }
-                if (i == MainForm.Work4OutAddress.Length - 1) toCondition2 = true;
+                if (i == MainForm.Work4OutAddress.Length - 1) isOutAddressFilled = true;
             }
 
             lName = new Label()
@@ -96,7 +96,7 @@ namespace SimObjectOPC
                 TextAlign = ContentAlignment.MiddleCenter,
                 AutoSize = true,
             };
-            if (toCondition1 && toCondition2)
+            if (isInAddressFilled && isOutAddressFilled)
             {
                 lName.ForeColor = Color.DarkGreen;
             }

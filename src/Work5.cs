@@ -56,21 +56,21 @@ namespace SimObjectOPC
             MainForm.NumberCurrentWork = 5;
             MainForm.Size = new Size(720, 569);
 
-            bool ErrLocInAddr = false;
-            bool ErrLocOutAddr = false;
+            bool isInAddressFilled = false;
+            bool isOutAddressFilled = false;
 
-            // ErrLocInAddr becomes true only if every input address is non-empty. The first empty
-            // entry breaks out before the last index is reached. With an array of 11 entries, the
-            // flag is set only when index 10 is checked and is non-empty.
+            // isInAddressFilled becomes true only if every input address is non-empty. The first
+            // empty entry breaks out before the last index is reached. With an array of 11 entries,
+            // the flag is set only when index 10 is checked and is non-empty.
             for (int i = 0; i < MainForm.Work5InAddress.Length; i++)
             {
                 if (!(MainForm.Work5InAddress[i].Length > 0)) break;
-                if (i == MainForm.Work5InAddress.Length - 1) ErrLocInAddr = true;
+                if (i == MainForm.Work5InAddress.Length - 1) isInAddressFilled = true;
             }
             for (int i = 0; i < MainForm.Work5OutAddress.Length; i++)
             {
                 if (!(MainForm.Work5OutAddress[i].Length > 0)) break;
-                if (i == MainForm.Work5OutAddress.Length - 1) ErrLocOutAddr = true;
+                if (i == MainForm.Work5OutAddress.Length - 1) isOutAddressFilled = true;
             }
 
             #region рисуем
@@ -84,7 +84,7 @@ namespace SimObjectOPC
             };
             // Green means both address tables are fully filled. Dark red means at least one
             // address is empty, so some tags cannot be exchanged with the PLC.
-            if (ErrLocInAddr & ErrLocOutAddr)
+            if (isInAddressFilled & isOutAddressFilled)
             {
                 lName.ForeColor = Color.DarkGreen;
             }

@@ -89,24 +89,24 @@ namespace SimObjectOPC
             MainForm.Size = new Size(720, 569);
 
             // determining whether all necessary variables are defined
-            bool TagPLCIn = false, TagPLCOut = false;
+            bool isInAddressFilled = false, isOutAddressFilled = false;
             // A side counts as fully configured only when every address is non-empty. An empty
             // entry stops the scan before the last index, which leaves the flag false and colours
             // the title red.
             for (int i = 0; i < MainForm.Work6InAddress.Length; i++)
             {
                 if (MainForm.Work6InAddress[i].Length == 0) break;
-                if (i == MainForm.Work6InAddress.Length - 1) TagPLCIn = true;
+                if (i == MainForm.Work6InAddress.Length - 1) isInAddressFilled = true;
             }
             for (int i = 0; i < MainForm.Work6OutAddress.Length; i++)
             {
                 if (MainForm.Work6OutAddress[i].Length == 0) break;
-                if (i == MainForm.Work6OutAddress.Length - 1) TagPLCOut = true;
+                if (i == MainForm.Work6OutAddress.Length - 1) isOutAddressFilled = true;
             }
 
             // Title
             lName = new Label { Text = "Работа №6. Перекладка багажа.", Location = new Point(190, 46), Font = new Font("Times New Roman", 15.75f, FontStyle.Bold, GraphicsUnit.Point, 204), TextAlign = ContentAlignment.MiddleCenter, AutoSize = true };
-            if (TagPLCIn && TagPLCOut) lName.ForeColor = Color.DarkGreen; else lName.ForeColor = Color.DarkRed;
+            if (isInAddressFilled && isOutAddressFilled) lName.ForeColor = Color.DarkGreen; else lName.ForeColor = Color.DarkRed;
 
             // Upper cylinder
             CylUp = new PictureBox { Image = SimObjectOPC.Properties.Resources.Cylindr_gorizont, Location = new Point(180, 300), Size = new Size(34, 120), SizeMode = PictureBoxSizeMode.StretchImage }; // upper cylinder

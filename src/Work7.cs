@@ -83,20 +83,20 @@ namespace SimObjectOPC
             MainForm.NumberCurrentWork = 7; //Включение в окне формы 7 работы
             MainForm.Size = new Size(720, 569); //Размеры формы работы
 
-            bool inStatus = false, outStatus = false; //проверка введены ли адреса в базе данных
+            bool isInAddressFilled = false, isOutAddressFilled = false; //проверка введены ли адреса в базе данных
             for (int i = 0; i < MainForm.Work7InAddress.Length; i++)
             {
                 if (MainForm.Work7InAddress[i].Length <= 0)
                     break;
                 if (i == MainForm.Work7InAddress.Length - 1)
-                    inStatus = true;
+                    isInAddressFilled = true;
             }
             for (int i = 0; i < MainForm.Work7OutAddress.Length; i++)
             {
                 if (MainForm.Work7OutAddress[i].Length <= 0)
                     break;
                 if (i == MainForm.Work7OutAddress.Length - 1)
-                    outStatus = true;
+                    isOutAddressFilled = true;
             }
 
             lName = new Label //Заголовок формы
@@ -107,7 +107,7 @@ namespace SimObjectOPC
                 TextAlign = ContentAlignment.MiddleCenter,
                 AutoSize = true
             };
-            if (inStatus && outStatus)
+            if (isInAddressFilled && isOutAddressFilled)
             {
                 lName.ForeColor = Color.DarkGreen;
             }
