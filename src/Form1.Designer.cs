@@ -99,7 +99,7 @@ namespace SimObjectOPC
             this.ms1OnLine.Name = "ms1OnLine";
             this.ms1OnLine.Size = new System.Drawing.Size(131, 52);
             this.ms1OnLine.Text = "OnLine";
-            this.ms1OnLine.Click += new System.EventHandler(this.m1OnLine_Click);
+            this.ms1OnLine.Click += new System.EventHandler(this.ms1OnLine_Click);
             // 
             // ms2OffLine
             // 

@@ -194,71 +194,71 @@ namespace SimObjectOPC
                     return;
                 try
                 {
-                    string[] Work1InAddressLoacl;
+                    string[] work_out_address;
                     switch (nmudNumberWork.Value)
                     {
                         case 1:
                             Work1OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
                             // The local name refers to the same array as the task's field, not to
                             // a copy, so the check below sees the address just written.
-                            Work1InAddressLoacl = Work1OutAddress;
+                            work_out_address = Work1OutAddress;
                             break;
                         case 2:
                             Work2OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work2OutAddress;
+                            work_out_address = Work2OutAddress;
                             break;
                         case 3:
                             Work3OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work3OutAddress;
+                            work_out_address = Work3OutAddress;
                             break;
                         case 4:
                             Work4OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work4OutAddress;
+                            work_out_address = Work4OutAddress;
                             break;
                         case 5:
                             Work5OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work5OutAddress;
+                            work_out_address = Work5OutAddress;
                             break;
                         case 6:
                             Work6OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work6OutAddress;
+                            work_out_address = Work6OutAddress;
                             break;
                         case 7:
                             Work7OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work7OutAddress;
+                            work_out_address = Work7OutAddress;
                             break;
                         case 8:
                             Work8OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work8OutAddress;
+                            work_out_address = Work8OutAddress;
                             break;
                         case 9:
                             Work9OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work9OutAddress;
+                            work_out_address = Work9OutAddress;
                             break;
                         case 10:
                             Work10OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work10OutAddress;
+                            work_out_address = Work10OutAddress;
                             break;
                         case 11:
                             Work11OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work11OutAddress;
+                            work_out_address = Work11OutAddress;
                             break;
                         case 12:
                             Work12OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work12OutAddress;
+                            work_out_address = Work12OutAddress;
                             break;
                         case 13:
                             Work13OutAddress[SelectedIndex] = fbso.WorkAddressNodeIdSave;
-                            Work1InAddressLoacl = Work13OutAddress;
+                            work_out_address = Work13OutAddress;
                             break;
                         default:
-                            Work1InAddressLoacl = Work1OutAddress;
+                            work_out_address = Work1OutAddress;
                             break;
                     }
                     // The cell is updated only after the array write succeeds inside the switch.
                     lvTagOut.Items[SelectedIndex].SubItems[2].Text = fbso.WorkAddressNodeIdSave;
                     //Проврка состояния кнопки Task
-                    for (int i = 0; i < Work1InAddressLoacl.Length; i++)
+                    for (int i = 0; i < work_out_address.Length; i++)
                     {
                         // The first empty address turns the indicator red and ends the scan. Green
                         // is set only when the scan reaches the last index without finding an
@@ -266,14 +266,14 @@ namespace SimObjectOPC
                         // at index 1 and the indicator is red. For an empty array the loop body
                         // never runs, so the indicator keeps its previous colour. A null entry
                         // would throw here.
-                        if (Work1InAddressLoacl[i].Length <= 0)
+                        if (work_out_address[i].Length <= 0)
                         {
                             lTagOut.BackColor = System.Drawing.Color.DarkRed;
                             break;
                         }
                         else
                         {
-                            if (i == (Work1InAddressLoacl.Length - 1))
+                            if (i == (work_out_address.Length - 1))
                                 lTagOut.BackColor = System.Drawing.Color.DarkGreen;
                         }
                     }
@@ -383,7 +383,7 @@ namespace SimObjectOPC
             ms42.Enabled = ms43.Enabled = ms44.Enabled = ms45.Enabled = ms46.Enabled = ms41.Enabled = ms48.Enabled = ms49.Enabled = ms410.Enabled = ms411.Enabled = ms412.Enabled = ms413.Enabled = ms414.Enabled = ms415.Enabled = ms416.Enabled = ms417.Enabled = true;
         }
 
-        private void m1OnLine_Click(object sender, EventArgs e)
+        private void ms1OnLine_Click(object sender, EventArgs e)
         {
             // With NumberCurrentWork equal to zero, the click does nothing: no connection is
             // attempted and no message is shown.

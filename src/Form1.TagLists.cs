@@ -14,9 +14,9 @@ namespace SimObjectOPC
         /// </summary>
         private void nmudNumberWork_ValueChanged(object sender, EventArgs e)
         {
-            var work_word = new string[] { };
-            var work_word_type = new string[] { };
-            var work_word_address = new string[] { };
+            var work_in = new string[] { };
+            var work_in_type = new string[] { };
+            var work_in_address = new string[] { };
 
             var work_out = new string[] { };
             var work_out_type = new string[] { };
@@ -52,60 +52,60 @@ namespace SimObjectOPC
             // back to object 1, so the lists are never left empty by an unknown number.
             switch (nmudNumberWork.Value)
             {
-                case 1: work_word = Work1InName; work_word_type = Work1InType; work_word_address = Work1InAddress;
+                case 1: work_in = Work1InName; work_in_type = Work1InType; work_in_address = Work1InAddress;
                     work_out = Work1OutName; work_out_type = Work1OutType; work_out_address = Work1OutAddress; break;
-                case 2: work_word = Work2InName; work_word_type = Work2InType; work_word_address = Work2InAddress;
+                case 2: work_in = Work2InName; work_in_type = Work2InType; work_in_address = Work2InAddress;
                     work_out = Work2OutName; work_out_type = Work2OutType; work_out_address = Work2OutAddress; break;
-                case 3: work_word = Work3InName; work_word_type = Work3InType; work_word_address = Work3InAddress;
+                case 3: work_in = Work3InName; work_in_type = Work3InType; work_in_address = Work3InAddress;
                     work_out = Work3OutName; work_out_type = Work3OutType; work_out_address = Work3OutAddress; break;
-                case 4: work_word = Work4InName; work_word_type = Work4InType; work_word_address = Work4InAddress;
+                case 4: work_in = Work4InName; work_in_type = Work4InType; work_in_address = Work4InAddress;
                     work_out = Work4OutName; work_out_type = Work4OutType; work_out_address = Work4OutAddress; break;
-                case 5: work_word = Work5InName; work_word_type = Work5InType; work_word_address = Work5InAddress;
+                case 5: work_in = Work5InName; work_in_type = Work5InType; work_in_address = Work5InAddress;
                     work_out = Work5OutName; work_out_type = Work5OutType; work_out_address = Work5OutAddress; break;
-                case 6: work_word = Work6InName; work_word_type = Work6InType; work_word_address = Work6InAddress;
+                case 6: work_in = Work6InName; work_in_type = Work6InType; work_in_address = Work6InAddress;
                     work_out = Work6OutName; work_out_type = Work6OutType; work_out_address = Work6OutAddress; break;
-                case 7: work_word = Work7InName; work_word_type = Work7InType; work_word_address = Work7InAddress;
+                case 7: work_in = Work7InName; work_in_type = Work7InType; work_in_address = Work7InAddress;
                     work_out = Work7OutName; work_out_type = Work7OutType; work_out_address = Work7OutAddress; break;
-                case 8: work_word = Work8InName; work_word_type = Work8InType; work_word_address = Work8InAddress;
+                case 8: work_in = Work8InName; work_in_type = Work8InType; work_in_address = Work8InAddress;
                     work_out = Work8OutName; work_out_type = Work8OutType; work_out_address = Work8OutAddress; break;
-                case 9: work_word = Work9InName; work_word_type = Work9InType; work_word_address = Work9InAddress;
+                case 9: work_in = Work9InName; work_in_type = Work9InType; work_in_address = Work9InAddress;
                     work_out = Work9OutName; work_out_type = Work9OutType; work_out_address = Work9OutAddress; break;
-                case 10: work_word = Work10InName; work_word_type = Work10InType; work_word_address = Work10InAddress;
+                case 10: work_in = Work10InName; work_in_type = Work10InType; work_in_address = Work10InAddress;
                     work_out = Work10OutName; work_out_type = Work10OutType; work_out_address = Work10OutAddress; break;
-                case 11: work_word = Work11InName; work_word_type = Work11InType; work_word_address = Work11InAddress;
+                case 11: work_in = Work11InName; work_in_type = Work11InType; work_in_address = Work11InAddress;
                     work_out = Work11OutName; work_out_type = Work11OutType; work_out_address = Work11OutAddress; break;
-                case 12: work_word = Work12InName; work_word_type = Work12InType; work_word_address = Work12InAddress;
+                case 12: work_in = Work12InName; work_in_type = Work12InType; work_in_address = Work12InAddress;
                     work_out = Work12OutName; work_out_type = Work12OutType; work_out_address = Work12OutAddress; break;
-                case 13: work_word = Work13InName; work_word_type = Work13InType; work_word_address = Work13InAddress;
+                case 13: work_in = Work13InName; work_in_type = Work13InType; work_in_address = Work13InAddress;
                     work_out = Work13OutName; work_out_type = Work13OutType; work_out_address = Work13OutAddress; break;
-                default: work_word = Work1InName; work_word_type = Work1InType; work_word_address = Work1InAddress;
+                default: work_in = Work1InName; work_in_type = Work1InType; work_in_address = Work1InAddress;
                     work_out = Work1OutName; work_out_type = Work1OutType; work_out_address = Work1OutAddress; break;
 
             }
             lvTagIn.Items.Clear();
             // 30 px for the header plus 17 px per row, so all rows show without an inner
             // scrollbar. For 5 input tags: 30 + 5 * 17 = 115.
-            lvTagIn.Height = (int)(h + ((float)work_word.Length) * 17f);
-            for (int i = 0; i < work_word.Length; i++)
+            lvTagIn.Height = h + work_in.Length * 17;
+            for (int i = 0; i < work_in.Length; i++)
             {
-                ListViewItem lvi = new ListViewItem(work_word[i]);
+                ListViewItem lvi = new ListViewItem(work_in[i]);
                 // Type and address arrays are indexed with the name array's index, so they must be
                 // at least as long as the name array.
-                lvi.SubItems.Add(work_word_type[i]);
-                lvi.SubItems.Add(work_word_address[i]);
+                lvi.SubItems.Add(work_in_type[i]);
+                lvi.SubItems.Add(work_in_address[i]);
                 lvTagIn.Items.Add(lvi);
             }
-            for (int ltIn = 0; ltIn < work_word_address.Length; ltIn++)
+            for (int ltIn = 0; ltIn < work_in_address.Length; ltIn++)
             {
                 // One empty address is enough to mark the whole list red, and the loop stops
                 // there. If the array is empty, the loop never runs and the header keeps its
                 // previous colour.
-                if (!(work_word_address[ltIn].Length > 0))
+                if (!(work_in_address[ltIn].Length > 0))
                 {
                     lTagIn.BackColor = Color.DarkRed;
                     break;
                 }
-                else if (ltIn == work_word_address.Length - 1)
+                else if (ltIn == work_in_address.Length - 1)
                     lTagIn.BackColor = Color.DarkGreen;
             }
 
@@ -117,7 +117,7 @@ namespace SimObjectOPC
             lvTagOut.Location = new Point(2, lTagOut.Location.Y + 20);
 
             lvTagOut.Items.Clear();
-            lvTagOut.Height = (int)(h + ((float)work_out.Length) * 17f);
+            lvTagOut.Height = h + work_out.Length * 17;
             for (int i = 0; i < work_out.Length; i++)
             {
                 ListViewItem lvi = new ListViewItem(work_out[i]);
@@ -420,39 +420,39 @@ namespace SimObjectOPC
                 }
                 try
                 {
-                    var work_word_address = new string[] { };
+                    var work_in_address = new string[] { };
                     switch (nmudNumberWork.Value)
                     {
-                        case 1: Work1InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work1InAddress; break;
-                        case 2: Work2InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work2InAddress; break;
-                        case 3: Work3InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work3InAddress; break;
-                        case 4: Work4InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work4InAddress; break;
-                        case 5: Work5InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work5InAddress; break;
-                        case 6: Work6InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work6InAddress; break;
-                        case 7: Work7InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work7InAddress; break;
-                        case 8: Work8InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work8InAddress; break;
-                        case 9: Work9InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work9InAddress; break;
-                        case 10: Work10InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work10InAddress; break;
-                        case 11: Work11InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work11InAddress; break;
-                        case 12: Work12InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work12InAddress; break;
-                        case 13: Work13InAddress[t] = form.WorkAddressNodeIdSave; work_word_address = Work13InAddress; break;
+                        case 1: Work1InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work1InAddress; break;
+                        case 2: Work2InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work2InAddress; break;
+                        case 3: Work3InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work3InAddress; break;
+                        case 4: Work4InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work4InAddress; break;
+                        case 5: Work5InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work5InAddress; break;
+                        case 6: Work6InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work6InAddress; break;
+                        case 7: Work7InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work7InAddress; break;
+                        case 8: Work8InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work8InAddress; break;
+                        case 9: Work9InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work9InAddress; break;
+                        case 10: Work10InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work10InAddress; break;
+                        case 11: Work11InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work11InAddress; break;
+                        case 12: Work12InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work12InAddress; break;
+                        case 13: Work13InAddress[t] = form.WorkAddressNodeIdSave; work_in_address = Work13InAddress; break;
                         // Outside 1..13 nothing is written, but object 1's addresses are still
                         // used to recolour the header.
-                        default: work_word_address = Work1InAddress; break;
+                        default: work_in_address = Work1InAddress; break;
                     }
                     lvTagIn.Items[t].SubItems[2].Text = form.WorkAddressNodeIdSave;
 
 
                     // Only the input header is recomputed, with the same red/green rule as in
                     // nmudNumberWork_ValueChanged.
-                    for (int ltIn = 0; ltIn < work_word_address.Length; ltIn++)
+                    for (int ltIn = 0; ltIn < work_in_address.Length; ltIn++)
                     {
-                        if (!(work_word_address[ltIn].Length > 0))
+                        if (!(work_in_address[ltIn].Length > 0))
                         {
                             lTagIn.BackColor = Color.DarkRed;
                             break;
                         }
-                        else if (ltIn == work_word_address.Length - 1)
+                        else if (ltIn == work_in_address.Length - 1)
                             lTagIn.BackColor = Color.DarkGreen;
                     }
                 }
