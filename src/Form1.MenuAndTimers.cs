@@ -442,12 +442,10 @@ namespace SimObjectOPC
                     byte[] bytes = charList.ToArray();
                     string buf_strReadme = System.Text.Encoding.ASCII.GetString(bytes);
                     VersionGetHubReadmeFile = buf_strReadme;
-                    string[] testS = new string[] { "" };
-                    testS = buf_strReadme.Split('.');
+                    string[] testS = buf_strReadme.Split('.');
                     int[] testSint = Array.ConvertAll(testS, s => int.Parse(s));
-                    string[] testWprd = new string[] { "" };
-                    string bufProd = this.ProductVersion.ToString();
-                    testWprd = bufProd.Split('.');
+                    string bufProd = this.ProductVersion;
+                    string[] testWprd = bufProd.Split('.');
                     int[] testWprdint = Array.ConvertAll(testWprd, s => int.Parse(s));
                     for (int i = 0; i < testSint.Length; i++)
                     {
@@ -470,8 +468,7 @@ namespace SimObjectOPC
                                     FolderBrowserDialog fb = new FolderBrowserDialog();
                                     if (fb.ShowDialog() == DialogResult.OK)
                                     {
-                                        string path;
-                                        path = fb.SelectedPath + "\\InstallSimulationObjectPLC-OpcUA.exe";
+                                        string path = fb.SelectedPath + "\\InstallSimulationObjectPLC-OpcUA.exe";
                                         client.DownloadFile("https://raw.githubusercontent.com/example-author/SimulationObjectForProgPLC_WithOpcUA/main/InstallSimulationObjectPLC-OpcUA.exe", path);
                                         MessageBox.Show("Загрузка файла инсталляции закончена");
                                     }
@@ -512,7 +509,7 @@ namespace SimObjectOPC
                 Para += strReadme + " ";// Версия, котора будет занесена в реестр (если установка выполнится успешно)
                 Para += "Software\\SimulationObjectPLC-OpcUA ";// Путь к папке в реестре Windows
                 Para += "SOFTWARE\\WOW6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\SimulationObjectPLC-OpcUA ";// Путь для записи ключа установки
-                Para += this.ProductVersion.ToString() + " ";// Настоящая версия
+                Para += this.ProductVersion + " ";// Настоящая версия
                 Para += VersionGetHubReadmeFile + " ";// Версия обновления
                 Para += "SimulationObjectPLC-OpcUA ";// Название основного приложения для устранения ошибок (в случае SimulationObjectPLC-OpcUA не обязателен)
                 ProcessStartInfo proc = new ProcessStartInfo(Environment.ExpandEnvironmentVariables("%APPDATA%\\SimulationObjectPLC-OpcUA\\UpdateOnFly_OPC_UA.exe"));

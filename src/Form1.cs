@@ -326,8 +326,7 @@ namespace SimObjectOPC
                 // Any running UpdateOnFly_OPC_UA process is killed, and its exit awaited, before
                 // its file is deleted, because Windows keeps a running executable's file locked
                 // and the delete would fail.
-                Process[] LProcess = Process.GetProcesses();
-                foreach (Process process in LProcess)
+                foreach (Process process in Process.GetProcesses())
                 {
                     // This matches the process name without the ".exe" extension. Every matching
                     // instance is killed, not only the first one.

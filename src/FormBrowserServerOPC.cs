@@ -190,7 +190,7 @@ namespace SimObjectOPC
                 for (int i = 0; i < ((List<string>)tn.Tag).Count; i++)
                 {
                     ListViewItem lvi = new ListViewItem(iitem[i]);
-                    lvi.SubItems.Add(((List<string>)tn.Tag)[i].ToString());
+                    lvi.SubItems.Add(((List<string>)tn.Tag)[i]);
                     lvDetal.Items.Add(lvi);
                 }
 
@@ -198,8 +198,7 @@ namespace SimObjectOPC
                 {
                     if (((List<string>)tn.Tag)[0] != null)
                     {
-                        referenceDescriptions = null;
-                        referenceDescriptions = MyClient.BrowseNodeReference(((List<string>)tn.Tag)[0].ToString());
+                        referenceDescriptions = MyClient.BrowseNodeReference(((List<string>)tn.Tag)[0]);
 
                         foreach (ReferenceDescription ref1 in referenceDescriptions)
                         {
@@ -242,15 +241,14 @@ namespace SimObjectOPC
         {
             if (MyClient.Connected)
             {
-                List<string> tag = new List<string>();
                 if (tvMainTreeView.Nodes.Count == 0)
                     return;
                 if (tvMainTreeView.SelectedNode == null || tvMainTreeView.SelectedNode.Tag == null)
                     return;
-                tag = (List<string>)tvMainTreeView.SelectedNode.Tag;
-                if (tag.Count > 4 && tag[4].ToString() == Program.f1.TypeSelectedTagAuto)
+                List<string> tag = (List<string>)tvMainTreeView.SelectedNode.Tag;
+                if (tag.Count > 4 && tag[4] == Program.f1.TypeSelectedTagAuto)
                 {
-                    WorkAddressNodeIdSave = tag[0].ToString();
+                    WorkAddressNodeIdSave = tag[0];
                     this.Close();
                 }
                 else

@@ -742,7 +742,7 @@ namespace SimObjectOPC
                     DeltaVosmushen = 1f;
                     break;
                 default:
-                    DeltaVosmushen = 0.1f; ;
+                    DeltaVosmushen = 0.1f;
                     break;
             }
         }
@@ -754,42 +754,40 @@ namespace SimObjectOPC
         /// </summary>
         void cbDeltaLeval_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The variable i receives the chosen step in every branch but is not read afterwards.
-            float i;
             switch (cbDeltaLeval.SelectedIndex)
             {
                 case 0:
-                    DeltaOutValveSlow = DeltaInValveFast = i = 0.02f;
+                    DeltaOutValveSlow = DeltaInValveFast = 0.02f;
                     DeltaInValveSlow = 0.01f;
                     DeltaOutValveFast = 0.04f;
                     break;
                 case 1:
-                    DeltaOutValveSlow = DeltaInValveFast = i = 0.05f;
+                    DeltaOutValveSlow = DeltaInValveFast = 0.05f;
                     DeltaInValveSlow = 0.025f;
                     DeltaOutValveFast = 0.1f;
                     break;
                 case 2:
-                    DeltaOutValveSlow = DeltaInValveFast = i = 0.1f;
+                    DeltaOutValveSlow = DeltaInValveFast = 0.1f;
                     DeltaInValveSlow = 0.05f;
                     DeltaOutValveFast = 0.2f;
                     break;
                 case 3:
-                    DeltaOutValveSlow = DeltaInValveFast = i = 0.2f;
+                    DeltaOutValveSlow = DeltaInValveFast = 0.2f;
                     DeltaInValveSlow = 0.1f;
                     DeltaOutValveFast = 0.4f;
                     break;
                 case 4:
-                    DeltaOutValveSlow = DeltaInValveFast = i = 0.5f;
+                    DeltaOutValveSlow = DeltaInValveFast = 0.5f;
                     DeltaInValveSlow = 0.25f;
                     DeltaOutValveFast = 1f;
                     break;
                 case 5:
-                    DeltaOutValveSlow = DeltaInValveFast = i = 1f;
+                    DeltaOutValveSlow = DeltaInValveFast = 1f;
                     DeltaInValveSlow = 0.5f;
                     DeltaOutValveFast = 2f;
                     break;
                 default:
-                    DeltaOutValveSlow = DeltaInValveFast = i = 0.1f; ;
+                    DeltaOutValveSlow = DeltaInValveFast = 0.1f;
                     DeltaInValveSlow = 0.05f;
                     DeltaOutValveFast = 0.2f;
                     break;
@@ -911,8 +909,7 @@ namespace SimObjectOPC
             if (CurrentProcentTemper >= 70f) MainForm.Work4InValue[5] = true;
             else MainForm.Work4InValue[5] = false;
 
-            bool MainFlag = false, 
-                 NewT1 = MainFlag, NewT2 = MainFlag, NewT3 = MainFlag, NewT4 = MainFlag, NewT5 = MainFlag, NewT6 = MainFlag;
+            bool NewT1 = false, NewT2 = false, NewT3 = false, NewT4 = false, NewT5 = false, NewT6 = false;
 
             // XOR is true only when a bit changed state in this step. This way an unchanged sensor
             // is not written again on every tick. For example, at level 29.95 going to 30.05, only
