@@ -164,13 +164,13 @@ namespace SimObjectOPC
         }
         public void MoveExtPorshen()
         {
-            int dx = Porshen.Location.X; int dy = Porshen.Location.Y;
+            int x = Porshen.Location.X; int y = Porshen.Location.Y;
 
-            if (dx > LSPorshenExtPlus)
-                if ((bool)MainForm.Work3OutValue[0]) Porshen.Location = new Point(dx - 1, dy);
+            if (x > LSPorshenExtPlus)
+                if ((bool)MainForm.Work3OutValue[0]) Porshen.Location = new Point(x - 1, y);
             // Here the piston is at or past the extend limit while the valve is still on. Each
             // move tick then counts toward the over-travel delay in CounterDelayBrokenModel.
-            if (dx <= LSPorshenExtPlus)
+            if (x <= LSPorshenExtPlus)
                 if ((bool)MainForm.Work3OutValue[0])
                 {
                     CounterDelayBrokenModel++;
@@ -188,14 +188,14 @@ namespace SimObjectOPC
                     // the default 35 px it loses 53 - 43 = 10 px. This happens whether or not the
                     // checkbox is set.
                     if (CounterDelayBrokenModel >= 50)
-                        if (dx > 42)
+                        if (x > 42)
                         {
-                            Porshen.Location = new Point(dx - 1, dy);
+                            Porshen.Location = new Point(x - 1, y);
                             Model.Width = Model.Width - 1;
                             // The blot image appears only at the last step, and only when
                             // cbNotBreaking is unchecked. BringToFront is called first so the blot
                             // draws over the cylinder and the workpiece.
-                            if (dx <= 43)
+                            if (x <= 43)
                                 if (!cbNotBreaking.Checked)
                                 {
                                     ModelBroke.BringToFront(); ModelBroke.Visible = true;
@@ -207,40 +207,40 @@ namespace SimObjectOPC
             // rest point, at X <= 172 - 25 = 147. This hysteresis stops the switch from chattering
             // at the edge. The false value is sent once, because the write happens only while the
             // stored value is still true.
-            if (dx <= Work3.LSPorshenRetMinus - HystLSPorshen)
+            if (x <= Work3.LSPorshenRetMinus - HystLSPorshen)
                 if ((bool)MainForm.Work3OutValue[0])
                     if ((bool)MainForm.Work3InValue[2])
                     { MainForm.Work3InValue[2] = false; FormationInput(false, false, true, false); }
-            if (dx <= LSPorshenExtPlus)
+            if (x <= LSPorshenExtPlus)
                 if ((bool)MainForm.Work3OutValue[0])
                     if (!(bool)MainForm.Work3InValue[3])
                     { MainForm.Work3InValue[3] = true; FormationInput(false, false, false, true); }
         }
         public void MoveRetPorshen()
         {
-            int dx = Porshen.Location.X; int dy = Porshen.Location.Y;
+            int x = Porshen.Location.X; int y = Porshen.Location.Y;
 
-            if (dx < LSPorshenRetMinus)
+            if (x < LSPorshenRetMinus)
                 if (!(bool)MainForm.Work3OutValue[0])
                 {
-                    Porshen.Location = new Point(dx + 1, dy);
+                    Porshen.Location = new Point(x + 1, y);
                     // Once the returning piston is back at or beyond the extend limit, the crush
                     // visuals are reset. The workpiece returns to its width of 35 px. The timer
                     // interval saved at the moment of over-travel is restored, but only if one was
                     // saved.
-                    if (!(dx < LSPorshenExtPlus))
+                    if (!(x < LSPorshenExtPlus))
                     { ModelBroke.Visible = false; Model.Width = 35; if (boolSaveTimerReadDataInMomentBroken) { MainForm.IntervalMoveMehan = MainForm.timerMoveMechanism.Interval = intSaveTimerReadDataInMomentBroken; boolSaveTimerReadDataInMomentBroken = false; } }
                 }
             // The extend switch (input 3) drops on the return stroke only at X >= 53 + 25 = 78.
             // Its release point is offset from its trigger point the same way as the retract
             // switch.
-            if (dx >= LSPorshenExtPlus + HystLSPorshen)
+            if (x >= LSPorshenExtPlus + HystLSPorshen)
                 if (!(bool)MainForm.Work3OutValue[0])
                     if ((bool)MainForm.Work3InValue[3])
                     { MainForm.Work3InValue[3] = false; FormationInput(false, false, false, true); }
             // When the piston is fully retracted, the over-travel counter is cleared. This ensures
             // the next stroke waits the full 50 ticks again before crushing.
-            if (dx >= LSPorshenRetMinus)
+            if (x >= LSPorshenRetMinus)
                 if (!(bool)MainForm.Work3OutValue[0])
                     if (!(bool)MainForm.Work3InValue[2])
                     { CounterDelayBrokenModel = 0; MainForm.Work3InValue[2] = true; FormationInput(false, false, true, false); }

@@ -592,7 +592,7 @@ namespace SimObjectOPC
         /// </summary>
         public bool MoveExtCyl(PictureBox Porshen, bool Q, ref bool LSRet, ref bool LSExt)
         {
-            bool ClearAllFlags = false;
+            bool FlagChanged = false;
             int X = Porshen.Location.X;
             int Y = Porshen.Location.Y;
             // X decreases toward LSPorshenExtPlus (51), so extending means moving left. The move
@@ -603,16 +603,16 @@ namespace SimObjectOPC
             if ((X <= LSPorshenRetMinus - HystLSPorshen) & Q & LSRet)
             {
                 LSRet = false;
-                ClearAllFlags = true;
+                FlagChanged = true;
             }
             // The !LSExt test makes this fire only once per stroke. Without it the flag would be
             // reported as changed on every tick at the end stop.
             if ((X <= LSPorshenExtPlus) & Q & (!LSExt))
             {
                 LSExt = true;
-                ClearAllFlags = true;
+                FlagChanged = true;
             }
-            return ClearAllFlags;
+            return FlagChanged;
         }
         /// <summary>
         /// This is the mirror of MoveExtCyl. While Q is off, the piston moves one pixel right per
@@ -621,7 +621,7 @@ namespace SimObjectOPC
         /// </summary>
         public bool MoveRetCyl(PictureBox Porshen, bool Q, ref bool LSRet, ref bool LSExt)
         {
-            bool ClearAllFlags = false;
+            bool FlagChanged = false;
             int X = Porshen.Location.X;
             int Y = Porshen.Location.Y;
             if ((X < LSPorshenRetMinus) & (!Q)) Porshen.Location = new Point(X + 1, Y);
@@ -632,16 +632,16 @@ namespace SimObjectOPC
             if ((X >= LSPorshenExtPlus + HystLSPorshen) & (!Q) & LSExt)
             {
                 LSExt = false;
-                ClearAllFlags = true;
+                FlagChanged = true;
             }
             // The !LSRet test makes this fire once per stroke, when the piston reaches the
             // retracted end at X = 152.
             if ((X >= LSPorshenRetMinus) & (!Q) & (!LSRet))
             {
                 LSRet = true;
-                ClearAllFlags = true;
+                FlagChanged = true;
             }
-            return ClearAllFlags;
+            return FlagChanged;
         }
 
         // <summary>
