@@ -1190,81 +1190,81 @@ namespace SimObjectOPC
         }
 
         /// <summary>
-        /// Piston 2 is the bridge between the feed row and the drop. status is true when a part is
-        /// still above Y 160 at X 194, meaning it is sitting on the bridge, so the bridge cannot
+        /// Piston 2 is the bridge between the feed row and the drop. isBlocked is true when a part
+        /// is still above Y 160 at X 194, meaning it is sitting on the bridge, so the bridge cannot
         /// close under it. Case k checks Detal[0..k-1]; with 0 parts nothing is blocked.
         /// </summary>
         public void MovePorshen2() //Метод движение поршня 2 (собирает на общий конвеер все детали после распределителя)
         {
-            bool status = false;
+            bool isBlocked = false;
             switch (NumberDetal)
             {
                 case 1:
                     {
                         if (Detal[0].Location.Y < 160 && Detal[0].Location.X == 194 && !(bool)MainForm.Work7OutValue[2])//Закрытие моста поршнем
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
                 case 2:
                     {
                         if (!(bool)MainForm.Work7OutValue[2] && ((Detal[0].Location.Y < 160 && Detal[0].Location.X == 194) || (Detal[1].Location.Y < 160 && Detal[1].Location.X == 194)))
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
                 case 3:
                     {
                         if (!(bool)MainForm.Work7OutValue[2] && ((Detal[0].Location.Y < 160 && Detal[0].Location.X == 194) || (Detal[1].Location.Y < 160 && Detal[1].Location.X == 194)
                             || (Detal[2].Location.Y < 160 && Detal[2].Location.X == 194)))
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
                 case 4:
                     {
                         if (!(bool)MainForm.Work7OutValue[2] && ((Detal[0].Location.Y < 160 && Detal[0].Location.X == 194) || (Detal[1].Location.Y < 160 && Detal[1].Location.X == 194) || (Detal[2].Location.Y < 160 && Detal[2].Location.X == 194)
                             || (Detal[3].Location.Y < 160 && Detal[3].Location.X == 194)))
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
                 case 5:
                     {
                         if (!(bool)MainForm.Work7OutValue[2] && ((Detal[0].Location.Y < 160 && Detal[0].Location.X == 194) || (Detal[1].Location.Y < 160 && Detal[1].Location.X == 194) || (Detal[2].Location.Y < 160 && Detal[2].Location.X == 194) || (Detal[3].Location.Y < 160 && Detal[3].Location.X == 194)
                             || (Detal[4].Location.Y < 160 && Detal[4].Location.X == 194)))
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
                 case 6:
                     {
                         if (!(bool)MainForm.Work7OutValue[2] && ((Detal[0].Location.Y < 160 && Detal[0].Location.X == 194) || (Detal[1].Location.Y < 160 && Detal[1].Location.X == 194) || (Detal[2].Location.Y < 160 && Detal[2].Location.X == 194) || (Detal[3].Location.Y < 160 && Detal[3].Location.X == 194) || (Detal[4].Location.Y < 160 && Detal[4].Location.X == 194)
                             || (Detal[5].Location.Y < 160 && Detal[5].Location.X == 194)))
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
                 case 7:
                     {
                         if (!(bool)MainForm.Work7OutValue[2] && ((Detal[0].Location.Y < 160 && Detal[0].Location.X == 194) || (Detal[1].Location.Y < 160 && Detal[1].Location.X == 194) || (Detal[2].Location.Y < 160 && Detal[2].Location.X == 194) || (Detal[3].Location.Y < 160 && Detal[3].Location.X == 194) || (Detal[4].Location.Y < 160 && Detal[4].Location.X == 194) || (Detal[5].Location.Y < 160 && Detal[5].Location.X == 194)
                             || (Detal[6].Location.Y < 160 && Detal[6].Location.X == 194)))
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
                 case 8:
                     {
                         if (!(bool)MainForm.Work7OutValue[2] && ((Detal[0].Location.Y < 160 && Detal[0].Location.X == 194) || (Detal[1].Location.Y < 160 && Detal[1].Location.X == 194) || (Detal[2].Location.Y < 160 && Detal[2].Location.X == 194) || (Detal[3].Location.Y < 160 && Detal[3].Location.X == 194) || (Detal[4].Location.Y < 160 && Detal[4].Location.X == 194) || (Detal[5].Location.Y < 160 && Detal[5].Location.X == 194) || (Detal[6].Location.Y < 160 && Detal[6].Location.X == 194)
                             || (Detal[7].Location.Y < 160 && Detal[7].Location.X == 194)))
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
                 case 9:
                     {
                         if (!(bool)MainForm.Work7OutValue[2] && ((Detal[0].Location.Y < 160 && Detal[0].Location.X == 194) || (Detal[1].Location.Y < 160 && Detal[1].Location.X == 194) || (Detal[2].Location.Y < 160 && Detal[2].Location.X == 194) || (Detal[3].Location.Y < 160 && Detal[3].Location.X == 194) || (Detal[4].Location.Y < 160 && Detal[4].Location.X == 194) || (Detal[5].Location.Y < 160 && Detal[5].Location.X == 194) || (Detal[6].Location.Y < 160 && Detal[6].Location.X == 194) || (Detal[7].Location.Y < 160 && Detal[7].Location.X == 194)
                             || (Detal[8].Location.Y < 160 && Detal[8].Location.X == 194)))
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
                 case 10:
                     {
                         if (!(bool)MainForm.Work7OutValue[2] && ((Detal[0].Location.Y < 160 && Detal[0].Location.X == 194) || (Detal[1].Location.Y < 160 && Detal[1].Location.X == 194) || (Detal[2].Location.Y < 160 && Detal[2].Location.X == 194) || (Detal[3].Location.Y < 160 && Detal[3].Location.X == 194) || (Detal[4].Location.Y < 160 && Detal[4].Location.X == 194) || (Detal[5].Location.Y < 160 && Detal[5].Location.X == 194) || (Detal[6].Location.Y < 160 && Detal[6].Location.X == 194) || (Detal[7].Location.Y < 160 && Detal[7].Location.X == 194) || (Detal[8].Location.Y < 160 && Detal[8].Location.X == 194)
                             || (Detal[9].Location.Y < 160 && Detal[9].Location.X == 194)))
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
             }
@@ -1272,11 +1272,11 @@ namespace SimObjectOPC
             // toward X 126 unless a part is blocking it.
             if ((bool)MainForm.Work7OutValue[2] && Porshen2.Location.X > LSPorshen2Ret) //Движение (открытие и закрытие моста)
                 Porshen2.Location = new Point(Porshen2.Location.X - 1, Porshen2.Location.Y);
-            if (!(bool)MainForm.Work7OutValue[2] && Porshen2.Location.X < LSPorshen2Ext && !status)
+            if (!(bool)MainForm.Work7OutValue[2] && Porshen2.Location.X < LSPorshen2Ext && !isBlocked)
                 Porshen2.Location = new Point(Porshen2.Location.X + 1, Porshen2.Location.Y);
             // Parts may fall through only when the bridge is fully retracted and clear; the arrows
             // show this state.
-            if (Porshen2.Location.X <= LSPorshen2Ret && !status)
+            if (Porshen2.Location.X <= LSPorshen2Ret && !isBlocked)
             {
                 Move1Down.Visible = Porshen2MoveDetal = true;
                 Move1Stop.Visible = false;
@@ -1288,24 +1288,24 @@ namespace SimObjectOPC
             }
             // A close command with a part in the way is shown as a fault (the blot image), and the
             // piston stops short.
-            if (status && !(bool)MainForm.Work7OutValue[2] && Porshen2.Location.X < LSPorshen2Ext)//авария
+            if (isBlocked && !(bool)MainForm.Work7OutValue[2] && Porshen2.Location.X < LSPorshen2Ext)//авария
                 pbBroke.Visible = true;
         }
 
         /// <summary>
-        /// Extends piston 1 leftward from X 274 toward 213. status is true when a part is in the
+        /// Extends piston 1 leftward from X 274 toward 213. isBlocked is true when a part is in the
         /// band just above the piston face at the drop column, so the piston would cut it.
         /// </summary>
         public void MoveExtPorshen1() //Метод движения выдвижного поршня
         {
-            bool status = false;
+            bool isBlocked = false;
             int x = Porshen1.Location.X, y = Porshen1.Location.Y;
             switch (NumberDetal)
             {
                 case 1:
                     {
                         if (Detal[0].Location.X == 240 + 12 && Detal[0].Location.Y > Porshen1.Location.Y - Detal[0].Size.Height && Detal[0].Location.Y < Porshen1.Location.Y)
-                            status = true;
+                            isBlocked = true;
                         break;
                     }
                 case 2:
@@ -1318,7 +1318,7 @@ namespace SimObjectOPC
                         }
                         else
                             break;
-                        status = true;
+                        isBlocked = true;
                         break;
                     }
                 case 3:
@@ -1334,7 +1334,7 @@ namespace SimObjectOPC
                         }
                         else
                             break;
-                        status = true;
+                        isBlocked = true;
                         break;
                     }
                 case 4:
@@ -1353,7 +1353,7 @@ namespace SimObjectOPC
                         }
                         else
                             break;
-                        status = true;
+                        isBlocked = true;
                         break;
                     }
                 case 5:
@@ -1375,7 +1375,7 @@ namespace SimObjectOPC
                         }
                         else
                             break;
-                        status = true;
+                        isBlocked = true;
                         break;
                     }
                 case 6:
@@ -1400,7 +1400,7 @@ namespace SimObjectOPC
                         }
                         else
                             break;
-                        status = true;
+                        isBlocked = true;
                         break;
                     }
                 case 7:
@@ -1428,7 +1428,7 @@ namespace SimObjectOPC
                         }
                         else
                             break;
-                        status = true;
+                        isBlocked = true;
                         break;
                     }
                 case 8:
@@ -1459,7 +1459,7 @@ namespace SimObjectOPC
                         }
                         else
                             break;
-                        status = true;
+                        isBlocked = true;
                         break;
                     }
                 case 9:
@@ -1493,7 +1493,7 @@ namespace SimObjectOPC
                         }
                         else
                             break;
-                        status = true;
+                        isBlocked = true;
                         break;
                     }
                 case 10:
@@ -1530,11 +1530,11 @@ namespace SimObjectOPC
                         }
                         else
                             break;
-                        status = true;
+                        isBlocked = true;
                         break;
                     }
             }
-            if (x > LSPorshen1Ext && (bool)MainForm.Work7OutValue[0] && !(bool)MainForm.Work7OutValue[1] && !status)
+            if (x > LSPorshen1Ext && (bool)MainForm.Work7OutValue[0] && !(bool)MainForm.Work7OutValue[1] && !isBlocked)
             {
                 Porshen1.Location = new Point(x - 1, y);
                 CounterDelayBrokenPorshen1Ret = 0;
@@ -1544,7 +1544,7 @@ namespace SimObjectOPC
             else if (x <= LSPorshen1Ext && (bool)MainForm.Work7OutValue[0] && !(bool)MainForm.Work7OutValue[1])
             {
                 CounterDelayBrokenPorshen1Ext++;
-                if (CounterDelayBrokenPorshen1Ext >= 15 && x > 198 && !status)
+                if (CounterDelayBrokenPorshen1Ext >= 15 && x > 198 && !isBlocked)
                 {
                     Porshen1.Location = new Point(x - 1, y);
                     if (x <= 199)
@@ -1566,7 +1566,7 @@ namespace SimObjectOPC
 
             // Shows the fault if the piston moves, or is forced past its stop, while a part blocks
             // its path.
-            if (status && ((x > LSPorshen1Ext && (bool)MainForm.Work7OutValue[0] && !(bool)MainForm.Work7OutValue[1]) || ((x <= LSPorshen1Ext) && (bool)MainForm.Work7OutValue[0] && !(bool)MainForm.Work7OutValue[1] && CounterDelayBrokenPorshen1Ext >= 15 && x > 198)))
+            if (isBlocked && ((x > LSPorshen1Ext && (bool)MainForm.Work7OutValue[0] && !(bool)MainForm.Work7OutValue[1]) || ((x <= LSPorshen1Ext) && (bool)MainForm.Work7OutValue[0] && !(bool)MainForm.Work7OutValue[1] && CounterDelayBrokenPorshen1Ext >= 15 && x > 198)))
                 pbBroke.Visible = true;
         }
 
@@ -1621,7 +1621,7 @@ namespace SimObjectOPC
         {
             bool status = false;
             int x = Tolkatel.Location.X, y = Tolkatel.Location.Y;
-            if (x < LSMotorOtsekExt - 20 && QExt && !QRet)
+            if (x < LSMotorOtsekExt - HystLSMotorOtsek && QExt && !QRet)
             {
                 Tolkatel.Location = new Point(x + 1, y);
                 CounterDelayAnother = 0;
@@ -1639,7 +1639,7 @@ namespace SimObjectOPC
             {
                 LSRet = false; status = true;
             }
-            if (x >= LSMotorOtsekExt - 20 && x < LSMotorOtsekExt)
+            if (x >= LSMotorOtsekExt - HystLSMotorOtsek && x < LSMotorOtsekExt)
             {
                 LSExt = true; status = true;
             }
@@ -1693,7 +1693,7 @@ namespace SimObjectOPC
                 if (CounterDelayHer >= 15)
                     Tolkatel.Location = new Point(x - 1, y);
             }
-            if (x < LSMotorOtsekExt - 20)
+            if (x < LSMotorOtsekExt - HystLSMotorOtsek)
             {
                 LSExt = false; status = true;
             }
