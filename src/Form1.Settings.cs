@@ -29,7 +29,7 @@ namespace SimObjectOPC
             this.Size = new Size(1000, 750);                                            //Задать размер окна(формы) программы 
             #endregion
             #region Общие настройки
-            gbConnection0 = new GroupBox()
+            gbGeneralSettings = new GroupBox()
             {
                 Text = "Общие настройки",
                 Font = new Font("Microsoft Sans Serif", 10.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204))),
@@ -116,7 +116,7 @@ namespace SimObjectOPC
             };
             #endregion
             #region Настройка параметров подключения к Opc UA серверу
-            gbConnection1 = new GroupBox()
+            gbConnection = new GroupBox()
             {
                 Text = "Настройка подключения к Opc UA",
                 Font = new Font("Microsoft Sans Serif", 10.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204))),
@@ -191,7 +191,7 @@ namespace SimObjectOPC
             };
             #endregion
             #region Настройка привязки тегов к работам
-            gbConnection2 = new GroupBox()
+            gbTagBinding = new GroupBox()
             {
                 Text = "Настройка привязки тегов к работам",
                 Font = new Font("Microsoft Sans Serif", 10.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(204))),
@@ -311,10 +311,10 @@ namespace SimObjectOPC
             // or the indexer throws. An empty name array leaves the list empty.
             for (int i = 0; i < Work1InName.Length; i++)
             {
-                ListViewItem check1 = new ListViewItem(Work1InName[i]);
-                check1.SubItems.Add(Work1InType[i]);
-                check1.SubItems.Add(Work1InAddress[i]);
-                lvTagIn.Items.Add(check1);
+                ListViewItem lvi = new ListViewItem(Work1InName[i]);
+                lvi.SubItems.Add(Work1InType[i]);
+                lvi.SubItems.Add(Work1InAddress[i]);
+                lvTagIn.Items.Add(lvi);
             }
             lTagOut = new Label()
             {
@@ -341,10 +341,10 @@ namespace SimObjectOPC
             // Work1OutName.Length entries.
             for (int i = 0; i < Work1OutName.Length; i++)
             {
-                ListViewItem check1 = new ListViewItem(Work1OutName[i]);
-                check1.SubItems.Add(Work1OutType[i]);
-                check1.SubItems.Add(Work1OutAddress[i]);
-                lvTagOut.Items.Add(check1);
+                ListViewItem lvi = new ListViewItem(Work1OutName[i]);
+                lvi.SubItems.Add(Work1OutType[i]);
+                lvi.SubItems.Add(Work1OutAddress[i]);
+                lvTagOut.Items.Add(lvi);
             }
             #endregion
             #region Окончательная настройка интерфейса программы
@@ -356,28 +356,28 @@ namespace SimObjectOPC
                 Visible = false,
                 Enabled = false
             };
-            this.Controls.Add(gbConnection0);
-            gbConnection0.Controls.Add(cbTimerReadData);
-            gbConnection0.Controls.Add(lTimerReadData);
-            gbConnection0.Controls.Add(cbTimerMoveMechanism);
-            gbConnection0.Controls.Add(lTimerMoveMechanism);
-            gbConnection0.Controls.Add(chAutomaticUpdateOnBoot);
-            gbConnection0.Controls.Add(chUpdateOnTheFly);
-            this.Controls.Add(gbConnection1);
-            gbConnection1.Controls.Add(lOpcUAServer);
-            gbConnection1.Controls.Add(tbOpcUAServer);
-            gbConnection1.Controls.Add(lRootNode);
-            gbConnection1.Controls.Add(tbRootNode);
-            gbConnection1.Controls.Add(btConnect);
-            gbConnection1.Controls.Add(btDisconnect);
-            gbConnection1.Controls.Add(cbAsynReadData);
-            this.Controls.Add(gbConnection2);
-            gbConnection2.Controls.Add(lNumberWork);
-            gbConnection2.Controls.Add(nmudNumberWork);
-            gbConnection2.Controls.Add(lTagIn);
-            gbConnection2.Controls.Add(lvTagIn);
-            gbConnection2.Controls.Add(lTagOut);
-            gbConnection2.Controls.Add(lvTagOut);
+            this.Controls.Add(gbGeneralSettings);
+            gbGeneralSettings.Controls.Add(cbTimerReadData);
+            gbGeneralSettings.Controls.Add(lTimerReadData);
+            gbGeneralSettings.Controls.Add(cbTimerMoveMechanism);
+            gbGeneralSettings.Controls.Add(lTimerMoveMechanism);
+            gbGeneralSettings.Controls.Add(chAutomaticUpdateOnBoot);
+            gbGeneralSettings.Controls.Add(chUpdateOnTheFly);
+            this.Controls.Add(gbConnection);
+            gbConnection.Controls.Add(lOpcUAServer);
+            gbConnection.Controls.Add(tbOpcUAServer);
+            gbConnection.Controls.Add(lRootNode);
+            gbConnection.Controls.Add(tbRootNode);
+            gbConnection.Controls.Add(btConnect);
+            gbConnection.Controls.Add(btDisconnect);
+            gbConnection.Controls.Add(cbAsynReadData);
+            this.Controls.Add(gbTagBinding);
+            gbTagBinding.Controls.Add(lNumberWork);
+            gbTagBinding.Controls.Add(nmudNumberWork);
+            gbTagBinding.Controls.Add(lTagIn);
+            gbTagBinding.Controls.Add(lvTagIn);
+            gbTagBinding.Controls.Add(lTagOut);
+            gbTagBinding.Controls.Add(lvTagOut);
             this.Controls.Add(vScroller);
             // The scroll bar is docked right and added last, and it is brought to the front so it
             // draws over the 980 px wide group boxes instead of under them.

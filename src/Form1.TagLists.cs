@@ -28,24 +28,24 @@ namespace SimObjectOPC
             {
                 // Default group height: 41 + 17 * 29 + 2 * 17 * 1 + 20 = 588 px, with form
                 // scrolling off.
-                case 1: gbConnection2.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
-                case 2: gbConnection2.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
-                case 3: gbConnection2.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
-                case 4: gbConnection2.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
-                case 5: gbConnection2.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
-                case 6: gbConnection2.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
+                case 1: gbTagBinding.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
+                case 2: gbTagBinding.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
+                case 3: gbTagBinding.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
+                case 4: gbTagBinding.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
+                case 5: gbTagBinding.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
+                case 6: gbTagBinding.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
                 // Object 7 uses a 35 px top instead of 41, giving 582 px, and turns form scrolling
                 // on.
-                case 7: gbConnection2.Height = 35 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = true; break;
-                case 8: gbConnection2.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
-                case 9: gbConnection2.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
-                case 10: gbConnection2.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
+                case 7: gbTagBinding.Height = 35 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = true; break;
+                case 8: gbTagBinding.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
+                case 9: gbTagBinding.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
+                case 10: gbTagBinding.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
                 // Objects 11 to 13 use fixed heights and need form scrolling to reach the lower
                 // part of the group.
-                case 11: gbConnection2.Height = 713; this.AutoScroll = true; break;
-                case 12: gbConnection2.Height = 2060; this.AutoScroll = true; break;
-                case 13: gbConnection2.Height = 550; this.AutoScroll = true; break;
-                default: gbConnection2.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
+                case 11: gbTagBinding.Height = 713; this.AutoScroll = true; break;
+                case 12: gbTagBinding.Height = 2060; this.AutoScroll = true; break;
+                case 13: gbTagBinding.Height = 550; this.AutoScroll = true; break;
+                default: gbTagBinding.Height = 41 + 17 * 29 + 2 * 17 * 1 + 20; this.AutoScroll = false; break;
             }
 
             // Picks the six parallel arrays for the chosen object. Any value outside 1..13 falls

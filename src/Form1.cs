@@ -36,7 +36,7 @@ namespace SimObjectOPC
         private Form Task;
         private List<Control> LControl;
         //Connection
-        private GroupBox gbConnection0, gbConnection1, gbConnection2;
+        private GroupBox gbGeneralSettings, gbConnection, gbTagBinding;
         private TextBox tbOpcUAServer, tbRootNode;
         private Label lOpcUAServer, lRootNode;
         private Button btConnect, btDisconnect;
